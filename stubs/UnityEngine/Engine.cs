@@ -31,6 +31,7 @@ namespace UnityEngine
 
 		static void LoadLevel(int level)
 		{
+			levelToLoad = null;
 			foreach (GameObject go in Objects().ToList())
 			{
 				Kill(go);
@@ -64,6 +65,7 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
+			Reap();
 			frame++;
 			Time.time = frame * Time.deltaTime;
 			List<MonoBehaviour> behaviours = Active<MonoBehaviour>().ToList();
@@ -101,6 +103,17 @@ namespace UnityEngine
 				}
 				r.visible = seen;
 			}
+			Reap();
+			Input.ClearFrame();
+			if (levelToLoad is int level)
+			{
+				LoadLevel(level);
+			}
+		}
+
+		/// <summary>Carries out the destruction asked for; a Destroy from between frames counts before the next.</summary>
+		static void Reap()
+		{
 			foreach (Object o in doomed.ToList())
 			{
 				if (o is GameObject go)
@@ -116,12 +129,6 @@ namespace UnityEngine
 				}
 			}
 			doomed.Clear();
-			Input.ClearFrame();
-			if (levelToLoad is int level)
-			{
-				levelToLoad = null;
-				LoadLevel(level);
-			}
 		}
 
 		static void Kill(GameObject go)
