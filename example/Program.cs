@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -26,20 +27,20 @@ public static class Program
 		{
 			case "down":
 			case "move":
-				Point(target, true);
+				Point(target);
 				break;
 			case "up":
 				Input.Pointer(Input.mousePosition, false);
 				Step();
 				break;
 			case "tap":
-				if (Point(target, true))
+				if (Point(target))
 				{
 					Run("up");
 				}
 				break;
 			case "wait":
-				for (int n = (int)Math.Round(float.Parse(target) / Time.deltaTime); n > 0; n--)
+				for (int n = (int)Math.Round(float.Parse(target, System.Globalization.CultureInfo.InvariantCulture) / Time.deltaTime); n > 0; n--)
 				{
 					Step();
 				}
@@ -58,7 +59,7 @@ public static class Program
 		}
 	}
 
-	static System.Collections.Generic.IEnumerable<GameObject> Named(string target) => Engine.Objects().Where(go => go.name == target || go.tag == target);
+	static IEnumerable<GameObject> Named(string target) => Engine.Objects().Where(go => go.name == target || go.tag == target);
 
 	static string Looks(GameObject go)
 	{
@@ -67,9 +68,9 @@ public static class Program
 		return looks + (go.GetComponent<Renderer>() is Renderer renderer ? " colour " + renderer.sharedMaterial.color : "");
 	}
 
-	/// <summary>Puts the pointer on the active object on screen named or tagged target that is nearest the
+	/// <summary>Puts the held pointer on the active object on screen named or tagged target that is nearest the
 	/// screen's centre, and runs a frame.</summary>
-	static bool Point(string target, bool pressed)
+	static bool Point(string target)
 	{
 		Camera cam = Camera.main;
 		Vector3 centre = new Vector3(Camera.pixelWidth / 2f, Camera.pixelHeight / 2f, 0f);
@@ -81,7 +82,7 @@ public static class Program
 			Console.WriteLine("no " + target + " on screen");
 			return false;
 		}
-		Input.Pointer(new Vector3(spots[0].x, spots[0].y, 0f), pressed);
+		Input.Pointer(new Vector3(spots[0].x, spots[0].y, 0f), true);
 		Step();
 		return true;
 	}

@@ -64,7 +64,7 @@ public static class Scene
 		GameObject background = Make("Background", camera, 0f, 0f, 20f, typeof(BoxCollider2D), typeof(Renderer), typeof(changeColor2));
 		background.transform.localScale = new Vector3(6f, 10f, 1f);
 		Make("Rainbow", camera, 0f, 0f, 10f, typeof(Rainbow2));
-		main.startGuy = Make("Figure", null, 0f, -3f, 0f, typeof(SpriteRenderer), typeof(Streaker));
+		main.startGuy = Make("Figure", null, 0f, -3f, 0f, typeof(Streaker));
 
 		main.cam = camera.GetComponent<Camera>();
 		main.myAudio = camera.GetComponent<AudioSource>();
@@ -79,8 +79,8 @@ public static class Scene
 		main.PCMode = pcMode;
 		main.flash = Prefab(Make("flash", null, 0f, 0f, 0f, typeof(Renderer), typeof(ScreenFlash)));
 		main.ender = Prefab(Ender());
-		main.starter = Prefab(Segment("starter", 3f));
-		GameObject big = Prefab(Segment("big", 2f)), medium = Prefab(Segment("medium", 1.2f)), skinny = Prefab(Segment("skinny", 0.6f));
+		main.starter = Prefab(Segment("starter"));
+		GameObject big = Prefab(Segment("big")), medium = Prefab(Segment("medium")), skinny = Prefab(Segment("skinny"));
 		foreach (GameObject segment in new[] { main.starter, big, medium, skinny })
 		{
 			Spawner spawner = segment.GetComponent<Spawner>();
@@ -90,11 +90,10 @@ public static class Scene
 		}
 	}
 
-	/// <summary>A path 4 high with its spawner, its top, two "point" pickups and an "Evil" block.</summary>
-	static GameObject Segment(string name, float width)
+	/// <summary>A segment 4 high: its spawner, its top, two "point" pickups and an "Evil" block.</summary>
+	static GameObject Segment(string name)
 	{
 		GameObject segment = Make(name, null, 0f, 0f, 0f, typeof(Spawner));
-		Make("Path", segment, 0f, 2f, 0.5f, typeof(SpriteRenderer)).transform.localScale = new Vector3(width, 4f, 1f);
 		segment.GetComponent<Spawner>().top = Make("top", segment, 0f, 4f, 0f).transform;
 		foreach (float y in new[] { 1f, 3f })
 		{

@@ -55,14 +55,6 @@ namespace UnityEngine
 		internal static IEnumerable<T> Active<T>() where T : Component =>
 			Objects().Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<T>()).Where(c => !c.destroyed);
 
-		public static void Run(float seconds)
-		{
-			for (int n = (int)Math.Round(seconds / Time.deltaTime); n > 0; n--)
-			{
-				Frame();
-			}
-		}
-
 		public static void Frame()
 		{
 			Reap();

@@ -73,7 +73,6 @@ namespace UnityEngine
 
 	public struct RaycastHit
 	{
-		public Vector3 point;
 	}
 
 	public struct RaycastHit2D

@@ -182,8 +182,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 
-		public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
-
 		public void BroadcastMessage(string methodName, object value = null) => gameObject.BroadcastMessage(methodName, value);
 	}
 
