@@ -1,6 +1,5 @@
 // Stand-in for the DOTween plug-in (namespace DG.Tweening): Transform.DOScale really scales over the engine's frames,
 // and SetEase shapes it. Only what the game's scripts call.
-using System;
 using UnityEngine;
 
 namespace DG.Tweening
@@ -24,18 +23,7 @@ namespace DG.Tweening
 		{
 			var tweener = new Tweener();
 			Vector3 from = target.localScale;
-			float elapsed = 0f;
-			Engine.tweens.Add(() =>
-			{
-				if (!target)
-				{
-					return false;
-				}
-				elapsed += Time.deltaTime;
-				float k = Math.Min(elapsed / duration, 1f);
-				target.localScale = Vector3.Lerp(from, endValue, tweener.ease == Ease.OutQuad ? k * (2f - k) : k);
-				return k < 1f;
-			});
+			Engine.Tween(duration, () => target, k => target.localScale = Vector3.Lerp(from, endValue, tweener.ease == Ease.OutQuad ? k * (2f - k) : k));
 			return tweener;
 		}
 	}

@@ -1,6 +1,5 @@
 // Stand-in for the LeanTween plug-in's LeanTween class: move really moves an object over the engine's frames with the
 // ease given in its hash, and cancel stops that object's tweens. Written from the game's callers.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -17,18 +16,7 @@ public static class LeanTween
 		Vector3 from = t.position;
 		LeanTweenType ease = optional?["ease"] is LeanTweenType e ? e : LeanTweenType.linear;
 		int generation = cancels.GetValueOrDefault(gameObject);
-		float elapsed = 0f;
-		Engine.tweens.Add(() =>
-		{
-			if (!gameObject || cancels.GetValueOrDefault(gameObject) != generation)
-			{
-				return false;
-			}
-			elapsed += Time.deltaTime;
-			float k = Math.Min(elapsed / time, 1f);
-			t.position = Vector3.Lerp(from, to, Eased(ease, k));
-			return k < 1f;
-		});
+		Engine.Tween(time, () => gameObject && cancels.GetValueOrDefault(gameObject) == generation, k => t.position = Vector3.Lerp(from, to, Eased(ease, k)));
 	}
 
 	public static void cancel(GameObject gameObject) => cancels[gameObject] = cancels.GetValueOrDefault(gameObject) + 1;

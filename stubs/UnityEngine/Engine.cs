@@ -52,6 +52,24 @@ namespace UnityEngine
 
 		static IEnumerable<GameObject> Tree(GameObject go) => new[] { go }.Concat(go.transform.children.ToList().SelectMany(c => Tree(c.gameObject)));
 
+		/// <summary>Each frame while alive holds, applies k going from 0 to 1 over the seconds; the tween
+		/// stand-ins run through it.</summary>
+		internal static void Tween(float seconds, Func<bool> alive, Action<float> apply)
+		{
+			float elapsed = 0f;
+			tweens.Add(() =>
+			{
+				if (!alive())
+				{
+					return false;
+				}
+				elapsed += Time.deltaTime;
+				float k = Math.Min(elapsed / seconds, 1f);
+				apply(k);
+				return k < 1f;
+			});
+		}
+
 		internal static IEnumerable<T> Active<T>() where T : Component =>
 			Objects().Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<T>()).Where(c => !c.destroyed);
 
