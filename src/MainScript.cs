@@ -244,12 +244,12 @@ public class MainScript : MonoBehaviour
 		// release land on the same object.
 		if (Input.GetMouseButtonDown(0))
 		{
-			namer = hit2d.transform.name;
+			namer = hit2d.transform != null ? hit2d.transform.name : "";
 			print(namer);
 		}
 		// Button actions fire on release, and only when the release is over the same named object
 		// as the press.
-		if (Input.GetMouseButtonUp(0))
+		if (Input.GetMouseButtonUp(0) && hit2d.transform != null)
 		{
 			if (hit2d.transform.name == "Submit" && namer == "Submit")
 			{

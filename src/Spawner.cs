@@ -19,9 +19,9 @@ public class Spawner : MonoBehaviour
 				int dir = Random.Range (1, 3);
 				// Beyond ±3.2 the step is forced back towards the centre, so the offset cannot
 				// keep drifting outward.
-				if (newX < -3.2f)
+				if (transform.position.x < -3.2f)
 					dir = 2;
-				if (newX > 3.2f)
+				if (transform.position.x > 3.2f)
 					dir = 1;
 				if (dir == 1)
 					newX = Random.Range (transform.position.x - .5f, transform.position.x - 1.5f);

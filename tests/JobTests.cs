@@ -126,6 +126,17 @@ public class JobTests : Play
 	}
 
 	[Fact]
+	public void RunEndsOnLiftOverNothing() // 6
+	{
+		Scene.Load(false);
+		Run("wait 0.6", "down Start");
+		// Dragged out of the window in PC mode: no collider is under the pointer when it is let go.
+		Input.Pointer(new Vector3(Camera.pixelWidth + 10f, 400f, 0f), true);
+		Assert.Contains("PlayOneShot evil 1", Run("up"));
+		Assert.False(MainScript.movementOn);
+	}
+
+	[Fact]
 	public void RunEndsOnBlockWithoutScore() // 6, 14
 	{
 		Scene.Load(false);
@@ -208,16 +219,16 @@ public class JobTests : Play
 	}
 
 	[Theory]
-	[InlineData(0f, 0f, 0.5f, 1.5f)]
-	[InlineData(3.4f, -3.3f, 3.6f, 3.6f)]
-	[InlineData(-3.4f, 3.3f, 3.6f, 3.6f)]
-	public void Segments(float x, float lastX, float least, float most) // 11
+	[InlineData(0f, 0.5f, 1.5f)]
+	[InlineData(-3.1f, 3.6f, 3.6f)]
+	[InlineData(3.4f, 1.9f, 2.9f)]
+	[InlineData(-3.4f, 1.9f, 2.9f)]
+	public void Segments(float x, float least, float most) // 11
 	{
 		Scene.Load(false);
 		Run("wait 0.3");
 		GameObject starter = Find("starter(Clone)");
 		starter.transform.position = new Vector3(x, 5f, -5f);
-		starter.GetComponent<Spawner>().newX = lastX;
 		Run("wait 0.02");
 		GameObject next = Engine.Objects().Single(go => go.GetComponent<Spawner>() && go != starter);
 		Assert.Equal(9f, next.transform.position.y);
