@@ -130,7 +130,7 @@ public class JobTests : Play
 	{
 		Scene.Load(false);
 		Run("wait 0.6", "down Start");
-		// Dragged out of the window in PC mode: no collider is under the pointer when it is let go.
+		// Dragged off the screen's edge: no collider is under the pointer when it is let go.
 		Input.Pointer(new Vector3(Camera.pixelWidth + 10f, 400f, 0f), true);
 		Assert.Contains("PlayOneShot evil 1", Run("up"));
 		Assert.False(MainScript.movementOn);
