@@ -92,14 +92,13 @@ public class MainScript : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator Start()
 	{
-		bool i = true;
 		if (!doOnlyOnce && GooglePlayConnection.State != GPConnectionState.STATE_CONNECTED)
 		{
 			SA.Common.Pattern.Singleton<GooglePlayConnection>.Instance.Connect();
-			doOnlyOnce = i;
+			doOnlyOnce = true;
 		}
 		// Desktop mode uses a higher target speed than mobile.
-		if (PCMode == i)
+		if (PCMode)
 		{
 			speed = 18;
 		}
@@ -113,7 +112,7 @@ public class MainScript : MonoBehaviour
 		scoreObj.SendMessage("changeScore");
 		yield return new WaitForSeconds(0.2f);
 		UnityEngine.Object.Instantiate(starter, new Vector3(transform.position.x, transform.position.y + 8f, transform.position.z + 5f), Quaternion.identity);
-		goodToGo = i;
+		goodToGo = true;
 		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("firstTime") == 0)
 		{
 			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("firstTime", 1);
@@ -143,7 +142,7 @@ public class MainScript : MonoBehaviour
 			volumeHolder.sprite = volumeSprite1;
 		}
 		yield return new WaitForSeconds(0.3f);
-		alrighty = i;
+		alrighty = true;
 	}
 
 	/// <summary>
@@ -152,36 +151,35 @@ public class MainScript : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool x = true;
 		ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 		Physics.Raycast(ray, out hit, 600f);
 		hit2d = Physics2D.Raycast(cam.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
 		// Only acts while the pointer is held and over a 2D collider.
-		if (Input.GetMouseButton(0) && goodToGo == x && hit2d.transform != null)
+		if (Input.GetMouseButton(0) && goodToGo && hit2d.transform != null)
 		{
 			// alrighty is cleared on start so a held finger cannot restart the run on later
 			// frames.
-			if (hit2d.transform.name == "Start" && movementOn == false && alrighty == x)
+			if (hit2d.transform.name == "Start" && movementOn == false && alrighty)
 			{
 				speed = 15;
-				movementOn = x;
+				movementOn = true;
 				startGuy.SendMessage("Starter");
-				lineHolder.SetActive(x);
+				lineHolder.SetActive(true);
 				myAudio.PlayOneShot(start);
 				score = 0;
-				particles.SetActive(x);
+				particles.SetActive(true);
 				alrighty = false;
 			}
-			if (hit2d.transform.name == "Start2" && movementOn == false && alrighty == x)
+			if (hit2d.transform.name == "Start2" && movementOn == false && alrighty)
 			{
 				speed = 20;
-				movementOn = x;
+				movementOn = true;
 				myAudio.PlayOneShot(start);
 				score = 0;
-				particles.SetActive(x);
+				particles.SetActive(true);
 				alrighty = false;
 			}
-			if (hit2d.transform.tag == "point" && movementOn == x)
+			if (hit2d.transform.tag == "point" && movementOn)
 			{
 				UnityEngine.Object.Destroy(hit2d.transform.gameObject);
 				// Points score by the figure's height relative to the camera: more than 1.71 above
@@ -202,7 +200,7 @@ public class MainScript : MonoBehaviour
 				myAudio.PlayOneShot(point, 0.4f);
 			}
 			// goodToGo is cleared so further touches cannot trigger loser again.
-			if (hit2d.transform.tag == "Evil" && movementOn == x)
+			if (hit2d.transform.tag == "Evil" && movementOn)
 			{
 				StartCoroutine(loser());
 				goodToGo = false;
@@ -210,7 +208,7 @@ public class MainScript : MonoBehaviour
 		}
 		// Uses the same height bands as scoring to show one of three markers; whichSpot avoids
 		// toggling objects every frame.
-		if (movementOn == x)
+		if (movementOn)
 		{
 			if (startGuy.transform.position.y - Camera.main.transform.position.y > 1.71f)
 			{
@@ -218,7 +216,7 @@ public class MainScript : MonoBehaviour
 				{
 					x1.SetActive(false);
 					x2.SetActive(false);
-					x3.SetActive(x);
+					x3.SetActive(true);
 					whichSpot = 1;
 				}
 			}
@@ -227,14 +225,14 @@ public class MainScript : MonoBehaviour
 				if (whichSpot != 2)
 				{
 					x1.SetActive(false);
-					x2.SetActive(x);
+					x2.SetActive(true);
 					x3.SetActive(false);
 					whichSpot = 2;
 				}
 			}
 			else if (whichSpot != 3)
 			{
-				x1.SetActive(x);
+				x1.SetActive(true);
 				x2.SetActive(false);
 				x3.SetActive(false);
 				whichSpot = 3;
@@ -324,7 +322,7 @@ public class MainScript : MonoBehaviour
 		}
 		// Accelerates by 0.1 per frame until newSpeed reaches speed, so the ramp depends on frame
 		// rate.
-		if (movementOn == x)
+		if (movementOn)
 		{
 			transform.Translate(Vector3.up * newSpeed * Time.deltaTime);
 			if (!(newSpeed >= speed))
@@ -345,7 +343,6 @@ public class MainScript : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator loser()
 	{
-		bool x = true;
 		if (score > 0)
 		{
 			myAudio.PlayOneShot(evil);
@@ -414,11 +411,11 @@ public class MainScript : MonoBehaviour
 		}
 		// Publishes the score through static fields for desktop mode; adderScore is the flag
 		// telling readers a new value is waiting.
-		if (PCMode == x)
+		if (PCMode)
 		{
 			addScore = (uint)score;
 			addScore2 = score.ToString();
-			adderScore = x;
+			adderScore = true;
 		}
 	}
 

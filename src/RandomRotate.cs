@@ -31,9 +31,8 @@ public class RandomRotate : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool x = true;
 		transform.Rotate(Vector3.right * rotate * Time.deltaTime);
-		if (MainScript.movementOn == x)
+		if (MainScript.movementOn)
 		{
 			parenter.transform.Translate(Vector3.up * speed * Time.deltaTime);
 		}

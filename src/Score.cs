@@ -33,10 +33,9 @@ public class Score : MonoBehaviour
 	/// </summary>
 	public virtual void changeScore()
 	{
-		bool x = true;
 		if (whichOne == 0)
 		{
-			if (MainScript.movementOn == x)
+			if (MainScript.movementOn)
 			{
 				tm.text = MainScript.score.ToString();
 				transform.localScale = new Vector3(0.06f, 0.06f, 0.06f);
