@@ -34,8 +34,8 @@ public class LTBezier
 		Vector3 g = a;
 		Vector3 h = default(Vector3);
 		float num = 0f;
-		for (int i = 1; (float)i <= len; i++) {
-			h = this.bezierPoint ((float)i * precision);
+		for (int i = 1; i <= len; i++) {
+			h = this.bezierPoint (i * precision);
 			num += (g - h).magnitude;
 			arcLengths [i] = num;
 			g = h;
@@ -52,7 +52,7 @@ public class LTBezier
 		int num3 = (int)len;
 		int num4 = 0;
 		while (num2 < num3) {
-			num4 = num2 + (num3 - num2) / 2 | 0;
+			num4 = num2 + (num3 - num2) / 2;
 			if (arcLengths [num4] < num)
 				num2 = num4 + 1;
 			else
@@ -62,7 +62,7 @@ public class LTBezier
 			num4--;
 		if (num4 < 0)
 			num4 = 0;
-		return ((float)num4 + (num - arcLengths [num4]) / (arcLengths [num4 + 1] - arcLengths [num4])) / len;
+		return (num4 + (num - arcLengths [num4]) / (arcLengths [num4 + 1] - arcLengths [num4])) / len;
 	}
 
 	private Vector3 bezierPoint (float t)
@@ -72,7 +72,6 @@ public class LTBezier
 
 	public virtual Vector3 point (float t)
 	{
-		LTBezier lTBezier = this;
-		return lTBezier.bezierPoint (lTBezier.map (t));
+		return bezierPoint (map (t));
 	}
 }

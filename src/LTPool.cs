@@ -25,7 +25,7 @@ public class LTPool
 		i = 0;
 		while (i < pool.Length)
 		{
-			pool[i] = (GameObject)UnityEngine.Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
+			pool[i] = UnityEngine.Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
 			toggleActive(pool[i], false);
 			i++;
 		}
@@ -58,7 +58,7 @@ public class LTPool
 			i++;
 		}
 		Debug.LogWarning("LTPool has run out of pooled items and is instantiating the GameObject instead (consider increasing the pooled amount of GameObjects to avoid this)");
-		return (GameObject)UnityEngine.Object.Instantiate(prefab, pos, rotation);
+		return UnityEngine.Object.Instantiate(prefab, pos, rotation);
 	}
 
 	/// <summary>

@@ -394,9 +394,8 @@ public class MainScript : MonoBehaviour
 			SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.IncrementAchievement("dedicated", 1);
 			SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.IncrementAchievement("obsessed", 1);
 			SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.IncrementAchievement("stalker", 1);
-			int hello = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("HighScore");
 			// Submits the stored best rather than this run's score.
-			SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.SubmitScore("leaderboard", hello);
+			SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.SubmitScore("leaderboard", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("HighScore"));
 		}
 		else
 		{

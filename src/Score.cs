@@ -12,7 +12,7 @@ public class Score : MonoBehaviour
 
 	public virtual void Start()
 	{
-		tm = (TextMesh)gameObject.GetComponent(typeof(TextMesh));
+		tm = gameObject.GetComponent<TextMesh>();
 		if (whichOne == 2)
 		{
 			tm.text = "High Score: " + ObscuredPrefs.GetInt("HighScore");

@@ -17,9 +17,8 @@ public class ScreenFlash : MonoBehaviour
 		int blink = 0;
 		while (blink < 20)
 		{
-			float a = x;
 			Color color = GetComponent<Renderer>().material.color;
-			color.a = a;
+			color.a = x;
 			GetComponent<Renderer>().material.color = color;
 			yield return new WaitForSeconds(0.005f);
 			x -= 0.05f;

@@ -31,7 +31,7 @@ public class color2 : MonoBehaviour
 	/// </summary>
 	public void Start() {
 		// Overwrites any renderer assigned to the public field in the Inspector.
-		myRenderer = (SpriteRenderer)GetComponent(typeof(SpriteRenderer));
+		myRenderer = GetComponent<SpriteRenderer>();
 		int random = Random.Range (1, 18);
 		if (random == 1)
 			myRenderer.sprite = tex1;

@@ -178,8 +178,6 @@ namespace UnityEngine
 
 		public string tag => gameObject.tag;
 
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
-
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 
 		public void BroadcastMessage(string methodName, object value = null) => gameObject.BroadcastMessage(methodName, value);
