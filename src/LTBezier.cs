@@ -31,38 +31,38 @@ public class LTBezier
 		len = 1f / precision;
 		arcLengths = new float[(int)(len + 1)];
 		arcLengths [0] = 0;
-		Vector3 g = a;
-		Vector3 h = default(Vector3);
-		float num = 0f;
+		Vector3 previous = a;
+		Vector3 current = default(Vector3);
+		float total = 0f;
 		for (int i = 1; i <= len; i++) {
-			h = this.bezierPoint (i * precision);
-			num += (g - h).magnitude;
-			arcLengths [i] = num;
-			g = h;
+			current = this.bezierPoint (i * precision);
+			total += (previous - current).magnitude;
+			arcLengths [i] = total;
+			previous = current;
 		}
-		length = num;
+		length = total;
 	}
 
 	private float map (float u)
 	{
 		// u is a fraction of the total length. A binary search finds the sample segment, then
 		// linear interpolation inside it makes equal steps in u cover equal distances.
-		float num = u * arcLengths [(int)len];
-		int num2 = 0;
-		int num3 = (int)len;
-		int num4 = 0;
-		while (num2 < num3) {
-			num4 = num2 + (num3 - num2) / 2;
-			if (arcLengths [num4] < num)
-				num2 = num4 + 1;
+		float targetLength = u * arcLengths [(int)len];
+		int low = 0;
+		int high = (int)len;
+		int index = 0;
+		while (low < high) {
+			index = low + (high - low) / 2;
+			if (arcLengths [index] < targetLength)
+				low = index + 1;
 			else
-				num3 = num4;
+				high = index;
 		}
-		if (arcLengths [num4] > num)
-			num4--;
-		if (num4 < 0)
-			num4 = 0;
-		return (num4 + (num - arcLengths [num4]) / (arcLengths [num4 + 1] - arcLengths [num4])) / len;
+		if (arcLengths [index] > targetLength)
+			index--;
+		if (index < 0)
+			index = 0;
+		return (index + (targetLength - arcLengths [index]) / (arcLengths [index + 1] - arcLengths [index])) / len;
 	}
 
 	private Vector3 bezierPoint (float t)

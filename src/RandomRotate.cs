@@ -20,11 +20,11 @@ public class RandomRotate : MonoBehaviour
 		transform.rotation = UnityEngine.Random.rotation;
 		float y = Camera.main.transform.position.y + UnityEngine.Random.Range(10, 20);
 		parenter.transform.position = new Vector3(parenter.transform.position.x, y, parenter.transform.position.z);
-		float siz = UnityEngine.Random.Range(0.5f, 3f);
+		float size = UnityEngine.Random.Range(0.5f, 3f);
 		// The integer Range excludes its upper bound, so x is between -4 and 3.
 		int x = UnityEngine.Random.Range(-4, 4);
 		transform.position = new Vector3(x, transform.position.y, transform.position.z);
-		transform.localScale = new Vector3(siz, siz, siz);
+		transform.localScale = new Vector3(size, size, size);
 		rotate = UnityEngine.Random.Range(12, 30);
 		speed = UnityEngine.Random.Range(8, 14);
 	}
