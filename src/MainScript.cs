@@ -1,3 +1,5 @@
+using CodeStage.AntiCheat.ObscuredTypes;
+using SA.Common.Pattern;
 using System;
 using System.Collections;
 using UnityEngine;
@@ -94,7 +96,7 @@ public class MainScript : MonoBehaviour
 	{
 		if (!doOnlyOnce && GooglePlayConnection.State != GPConnectionState.STATE_CONNECTED)
 		{
-			SA.Common.Pattern.Singleton<GooglePlayConnection>.Instance.Connect();
+			Singleton<GooglePlayConnection>.Instance.Connect();
 			doOnlyOnce = true;
 		}
 		// Desktop mode uses a higher target speed than mobile.
@@ -113,30 +115,30 @@ public class MainScript : MonoBehaviour
 		yield return new WaitForSeconds(0.2f);
 		UnityEngine.Object.Instantiate(starter, new Vector3(transform.position.x, transform.position.y + 8f, transform.position.z + 5f), Quaternion.identity);
 		goodToGo = true;
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("firstTime") == 0)
+		if (ObscuredPrefs.GetInt("firstTime") == 0)
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("firstTime", 1);
+			ObscuredPrefs.SetInt("firstTime", 1);
 		}
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("firstTime2") == 0)
+		if (ObscuredPrefs.GetInt("firstTime2") == 0)
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("firstTime2", 1);
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("Volume", 1);
+			ObscuredPrefs.SetInt("firstTime2", 1);
+			ObscuredPrefs.SetInt("Volume", 1);
 		}
-		print(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("TotalPlays"));
+		print(ObscuredPrefs.GetInt("TotalPlays"));
 		// Shows an ad on every eighth completed play, e.g. at 8, 16, 24; zero is excluded so a
 		// fresh install never sees one.
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("TotalPlays") % 8 == 0 && CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("TotalPlays") != 0 && Advertisement.IsReady())
+		if (ObscuredPrefs.GetInt("TotalPlays") % 8 == 0 && ObscuredPrefs.GetInt("TotalPlays") != 0 && Advertisement.IsReady())
 		{
 			Advertisement.Show();
 		}
 		// Volume is stored as 0 or 1; any other value leaves the current listener volume and
 		// sprite as they are.
-		if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("Volume") == 0)
+		if (ObscuredPrefs.GetInt("Volume") == 0)
 		{
 			AudioListener.volume = 0f;
 			volumeHolder.sprite = volumeSprite2;
 		}
-		else if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("Volume") == 1)
+		else if (ObscuredPrefs.GetInt("Volume") == 1)
 		{
 			AudioListener.volume = 1f;
 			volumeHolder.sprite = volumeSprite1;
@@ -263,18 +265,18 @@ public class MainScript : MonoBehaviour
 				myAudio.PlayOneShot(start);
 				if (GooglePlayConnection.State != GPConnectionState.STATE_CONNECTED)
 				{
-					SA.Common.Pattern.Singleton<GooglePlayConnection>.Instance.Connect();
+					Singleton<GooglePlayConnection>.Instance.Connect();
 				}
-				SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.ShowLeaderBoardsUI();
+				Singleton<GooglePlayManager>.Instance.ShowLeaderBoardsUI();
 			}
 			if (hit2d.transform.name == "Medals" && namer == "Medals")
 			{
 				myAudio.PlayOneShot(start);
 				if (GooglePlayConnection.State != GPConnectionState.STATE_CONNECTED)
 				{
-					SA.Common.Pattern.Singleton<GooglePlayConnection>.Instance.Connect();
+					Singleton<GooglePlayConnection>.Instance.Connect();
 				}
-				SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.ShowAchievementsUI();
+				Singleton<GooglePlayManager>.Instance.ShowAchievementsUI();
 			}
 			if (hit2d.transform.name == "Rate" && namer == "Rate")
 			{
@@ -305,17 +307,17 @@ public class MainScript : MonoBehaviour
 			// match.
 			if (hit2d.transform.name == "Volume" && namer == "Volume")
 			{
-				if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("Volume") == 0)
+				if (ObscuredPrefs.GetInt("Volume") == 0)
 				{
 					AudioListener.volume = 1f;
-					CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("Volume", 1);
+					ObscuredPrefs.SetInt("Volume", 1);
 					volumeHolder.sprite = volumeSprite1;
 					myAudio.PlayOneShot(start);
 				}
-				else if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("Volume") == 1)
+				else if (ObscuredPrefs.GetInt("Volume") == 1)
 				{
 					AudioListener.volume = 0f;
-					CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("Volume", 0);
+					ObscuredPrefs.SetInt("Volume", 0);
 					volumeHolder.sprite = volumeSprite2;
 				}
 			}
@@ -351,9 +353,9 @@ public class MainScript : MonoBehaviour
 			movementOn = false;
 			scoreObj.BroadcastMessage("deleteMe");
 			// Only a higher score replaces the stored high score.
-			if (score > CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("HighScore"))
+			if (score > ObscuredPrefs.GetInt("HighScore"))
 			{
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("HighScore", score);
+				ObscuredPrefs.SetInt("HighScore", score);
 			}
 			startGuy.SendMessage("Death");
 			yield return new WaitForSeconds(1f);
@@ -361,41 +363,41 @@ public class MainScript : MonoBehaviour
 			UnityEngine.Object.Instantiate(ender, new Vector3(transform.position.x, transform.position.y + 1.5f, -7f), Quaternion.identity);
 			// Thresholds are checked against the best ever score, not this run, so each unlock
 			// repeats on every later run.
-			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("HighScore") > 50)
+			if (ObscuredPrefs.GetInt("HighScore") > 50)
 			{
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("bronze", 1);
-				SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.UnlockAchievement("bronzeWin");
+				ObscuredPrefs.SetInt("bronze", 1);
+				Singleton<GooglePlayManager>.Instance.UnlockAchievement("bronzeWin");
 			}
-			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("HighScore") > 200)
+			if (ObscuredPrefs.GetInt("HighScore") > 200)
 			{
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("silver", 1);
-				SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.UnlockAchievement("silverWin");
+				ObscuredPrefs.SetInt("silver", 1);
+				Singleton<GooglePlayManager>.Instance.UnlockAchievement("silverWin");
 			}
-			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("HighScore") > 500)
+			if (ObscuredPrefs.GetInt("HighScore") > 500)
 			{
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("gold", 1);
-				SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.UnlockAchievement("goldWin");
+				ObscuredPrefs.SetInt("gold", 1);
+				Singleton<GooglePlayManager>.Instance.UnlockAchievement("goldWin");
 			}
-			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("HighScore") > 1000)
+			if (ObscuredPrefs.GetInt("HighScore") > 1000)
 			{
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("platinum", 1);
-				SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.UnlockAchievement("platinumWin");
+				ObscuredPrefs.SetInt("platinum", 1);
+				Singleton<GooglePlayManager>.Instance.UnlockAchievement("platinumWin");
 			}
-			if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("HighScore") > 2000)
+			if (ObscuredPrefs.GetInt("HighScore") > 2000)
 			{
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("diamond", 1);
-				SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.UnlockAchievement("diamondWin");
+				ObscuredPrefs.SetInt("diamond", 1);
+				Singleton<GooglePlayManager>.Instance.UnlockAchievement("diamondWin");
 			}
 			// Only runs with a positive score count towards TotalPlays, which also sets the ad
 			// interval.
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("TotalPlays", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("TotalPlays") + 1);
-			SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.IncrementAchievement("newbie", 1);
-			SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.IncrementAchievement("experienced", 1);
-			SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.IncrementAchievement("dedicated", 1);
-			SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.IncrementAchievement("obsessed", 1);
-			SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.IncrementAchievement("stalker", 1);
+			ObscuredPrefs.SetInt("TotalPlays", ObscuredPrefs.GetInt("TotalPlays") + 1);
+			Singleton<GooglePlayManager>.Instance.IncrementAchievement("newbie", 1);
+			Singleton<GooglePlayManager>.Instance.IncrementAchievement("experienced", 1);
+			Singleton<GooglePlayManager>.Instance.IncrementAchievement("dedicated", 1);
+			Singleton<GooglePlayManager>.Instance.IncrementAchievement("obsessed", 1);
+			Singleton<GooglePlayManager>.Instance.IncrementAchievement("stalker", 1);
 			// Submits the stored best rather than this run's score.
-			SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.SubmitScore("leaderboard", CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("HighScore"));
+			Singleton<GooglePlayManager>.Instance.SubmitScore("leaderboard", ObscuredPrefs.GetInt("HighScore"));
 		}
 		else
 		{
