@@ -54,8 +54,4 @@ public class Animate : MonoBehaviour
 		LeanTween.cancel (base.gameObject);
 		Object.Destroy (this);
 	}
-
-	public virtual void Main ()
-	{
-	}
 }

@@ -11,10 +11,6 @@ public class ChangeColor : MonoBehaviour
 
 	public GameObject bg;
 
-	public ChangeColor ()
-	{
-	}
-
 	public virtual void Start ()
 	{
 		// Each channel is copied in separately, and alpha keeps the material's own value. Reading
@@ -40,9 +36,5 @@ public class ChangeColor : MonoBehaviour
 		// Every component on the main camera or its children that has an rgbSlide method receives
 		// this call.
 		Camera.main.BroadcastMessage ("rgbSlide");
-	}
-
-	public virtual void Main ()
-	{
 	}
 }
