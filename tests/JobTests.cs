@@ -5,13 +5,13 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job of jobs.md (numbered), then the rules the jobs rest on.</summary>
+/// <summary>One test for each thing the game does, then the rules those rest on.</summary>
 public class JobTests : Play
 {
 	static int Count(string log, string text) => Regex.Matches(log, Regex.Escape(text)).Count;
 
 	[Fact]
-	public void RoundSetUp() // 1
+	public void RoundSetUp()
 	{
 		Scene.Load(false);
 		string log = Run("wait 0.1");
@@ -49,7 +49,7 @@ public class JobTests : Play
 	[Theory]
 	[InlineData("Start", 15, true)]
 	[InlineData("Start2", 20, false)]
-	public void StartRun(string button, int speed, bool lines) // 2
+	public void StartRun(string button, int speed, bool lines)
 	{
 		Scene.Load(false);
 		MainScript.score = 7;
@@ -63,7 +63,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Climb() // 3
+	public void Climb()
 	{
 		Scene.Load(false);
 		Run("wait 0.6", "down Start", "wait 1");
@@ -78,7 +78,7 @@ public class JobTests : Play
 	[InlineData(1.72f, 3, "x3")]
 	[InlineData(1.70f, 2, "x2")]
 	[InlineData(-1.46f, 1, "x1")]
-	public void PointsAndMarkersByBand(float height, int gain, string marker) // 4, 5
+	public void PointsAndMarkersByBand(float height, int gain, string marker)
 	{
 		Scene.Load(false);
 		Run("wait 0.6", "down Start", "wait 1.5");
@@ -97,7 +97,7 @@ public class JobTests : Play
 	[Theory]
 	[InlineData(true, 1000, 5, 1000, 3)]
 	[InlineData(false, 0, 2001, 2001, 5)]
-	public void RunEndsWithScore(bool pc, int best, int score, int newBest, int medals) // 6, 9, 13
+	public void RunEndsWithScore(bool pc, int best, int score, int newBest, int medals)
 	{
 		ObscuredPrefs.SetInt("HighScore", best);
 		Scene.Load(pc);
@@ -126,7 +126,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void RunEndsOnLiftOverNothing() // 6
+	public void RunEndsOnLiftOverNothing()
 	{
 		Scene.Load(false);
 		Run("wait 0.6", "down Start");
@@ -137,7 +137,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void RunEndsOnBlockWithoutScore() // 6, 14
+	public void RunEndsOnBlockWithoutScore()
 	{
 		Scene.Load(false);
 		Run("wait 0.6", "down Start");
@@ -156,7 +156,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void PanelButtons() // 7
+	public void PanelButtons()
 	{
 		Scene.Load(false);
 		Run("wait 0.6", "down Start");
@@ -179,7 +179,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void VolumeToggle() // 8
+	public void VolumeToggle()
 	{
 		Scene.Load(false);
 		Run("wait 0.6");
@@ -193,7 +193,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Blocks() // 10, 13
+	public void Blocks()
 	{
 		Scene.Load(false);
 		Run("wait 0.6");
@@ -223,7 +223,7 @@ public class JobTests : Play
 	[InlineData(-3.1f, 3.6f, 3.6f)]
 	[InlineData(3.4f, 1.9f, 2.9f)]
 	[InlineData(-3.4f, 1.9f, 2.9f)]
-	public void Segments(float x, float least, float most) // 11
+	public void Segments(float x, float least, float most)
 	{
 		Scene.Load(false);
 		Run("wait 0.3");
@@ -240,7 +240,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void FigureFollowsPointer() // 12
+	public void FigureFollowsPointer()
 	{
 		Scene.Load(false);
 		Run("wait 0.6", "down Start", "move Start2");
@@ -248,7 +248,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void RainbowColours() // 13
+	public void RainbowColours()
 	{
 		Scene.Load(false);
 		Run("wait 0.02");
@@ -264,7 +264,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void StartButtonBobs() // 15
+	public void StartButtonBobs()
 	{
 		Scene.Load(false);
 		GameObject start = Find("Start");
@@ -281,7 +281,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void BezierPoint() // 16
+	public void BezierPoint()
 	{
 		// A straight line whose speed in t is far from even.
 		var bezier = new LTBezier(Vector3.zero, new Vector3(0.1f, 0f, 0f), new Vector3(0.2f, 0f, 0f), new Vector3(3f, 0f, 0f), 0.015625f);
@@ -292,7 +292,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Pool() // 17
+	public void Pool()
 	{
 		Scene.Load(false);
 		var prefab = new GameObject("pooled");
